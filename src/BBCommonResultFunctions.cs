@@ -1,0 +1,283 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+public class BBCommonResultFunctions : MonoBehaviour
+{
+    /// <summary>
+    /// Matching is by substring, so every "betChip" whose name contains betPointID counts. The out
+    /// array is null whenever this returns false.
+    /// </summary>
+    public bool haveBetOnBetPoint(string betPointID, out GameObject[] chipGoList)
+    {
+        List<GameObject> list = new List<GameObject>();
+        chipGoList = null;
+        bool flag = false;
+        // Only active objects still tagged "betChip" are found; chips retagged as back, lost or
+        // pay are left out.
+        GameObject[] objArray = GameObject.FindGameObjectsWithTag("betChip");
+        foreach (GameObject obj2 in objArray)
+        {
+            if (obj2.name.Contains(betPointID))
+            {
+                list.Add(obj2);
+            }
+        }
+        if (list.Count > 0)
+        {
+            GameObject[] objArray2 = new GameObject[list.Count];
+            for (int i = 0; i < objArray2.Length; i++)
+            {
+                objArray2[i] = list[i];
+            }
+            flag = true;
+            chipGoList = objArray2;
+            return flag;
+        }
+        return flag;
+    }
+
+    /// <summary>
+    /// The owner seat is the last character of the chip name, so seats are single digits, e.g.
+    /// "chip_field_3" gives 3. A non-digit ending throws FormatException, so names with a suffix
+    /// such as "_PAY" must not reach this.
+    /// </summary>
+    public int getPositionOnTableValue(string chipId)
+    {
+        BBStaticVariable.BBLog("::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::::: : " + chipId + " : " + chipId.Substring(chipId.Length - 1));
+        return int.Parse(chipId.Substring(chipId.Length - 1));
+    }
+
+    private int getGiveBackPlayerPosition(string chipId)
+    {
+        return int.Parse(chipId.Substring(chipId.Length - 1));
+    }
+
+    /// <summary>
+    /// Queues a returned stake to fly back to its owner's pay position and adds its value to the
+    /// give-back total.
+    /// </summary>
+    public void setGiveBackChipList(GameObject chipGo)
+    {
+        NewBBCrapsControllerMultiplayer.MultiMoveChip chip;
+        chip.toMove = chipGo.transform;
+        chip.destination = this.getPlayerPayPosition(this.getGiveBackPlayerPosition(chipGo.name));
+        base.GetComponent<NewBBCrapsControllerMultiplayer>().giveBackChipToPlayer.Add(chip);
+        base.GetComponent<NewBBCrapsControllerMultiplayer>().tempGiveBackMoney += chipGo.GetComponent<BBChipDataMultiplayer>().betValue;
+        // Retagging keeps the chip out of later "betChip" searches and marks it for
+        // executeRemoveGiveBackChip.
+        chipGo.tag = "backChip";
+    }
+
+    /// <summary>
+    /// Records a winning chip. It keeps its tag, so it stays on the table until paid.
+    /// </summary>
+    public void setWonDataListValue(GameObject chipGo)
+    {
+        BBStaticVariable.BBLog("#####----------> : " + chipGo.name);
+        NewBBCrapsControllerMultiplayer.LastRollDataResult result;
+        result.chipValue = chipGo.GetComponent<BBChipDataMultiplayer>().betValue;
+        result.theChipGO = chipGo;
+        result.ownerPositionOnTable = this.getPositionOnTableValue(chipGo.name);
+        // Compared against the local seat so the controller can tell the local player's wins from
+        // other players' wins.
+        result.isLocalPlayerChip = result.ownerPositionOnTable == base.GetComponent<NewBBCrapsControllerMultiplayer>().myPositionOnTable;
+        base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData.Add(result);
+        BBStaticVariable.BBLog("#####----------> : " + chipGo.name + " #########---------->>> isLocalPlayerChip : " + result.isLocalPlayerChip + " ");
+    }
+
+    public void setLostDataListValue(GameObject chipGo)
+    {
+        NewBBCrapsControllerMultiplayer.LastRollDataResult result;
+        result.chipValue = chipGo.GetComponent<BBChipDataMultiplayer>().betValue;
+        result.theChipGO = chipGo;
+        result.ownerPositionOnTable = this.getPositionOnTableValue(chipGo.name);
+        result.isLocalPlayerChip = result.ownerPositionOnTable == base.GetComponent<NewBBCrapsControllerMultiplayer>().myPositionOnTable;
+        base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollLostData.Add(result);
+        // The "lostChip" tag is what executeRemoveLostChips later destroys.
+        chipGo.tag = "lostChip";
+    }
+
+    /// <summary>
+    /// Maps a point total to an indicator slot and starts the move. Totals outside 4–10 leave the
+    /// indicator unchanged.
+    /// </summary>
+    public void setIndicatorPosition(int pointsResult, bool indicatorAtTheEndIsOFF)
+    {
+        switch (pointsResult)
+        {
+            case 4:
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 1;
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
+                break;
+
+            case 5:
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 2;
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
+                break;
+
+            case 6:
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 3;
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
+                break;
+
+            case 7:
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 1;
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
+                break;
+
+            case 8:
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 4;
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
+                break;
+
+            case 9:
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 5;
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
+                break;
+
+            case 10:
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 6;
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
+                base.GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
+                break;
+        }
+    }
+
+    /// <summary>
+    /// Only queues lost chips to move to the casino container. It does not set moveMultiChips, so
+    /// nothing moves until the caller starts the move.
+    /// </summary>
+    public IEnumerator executeLostMoveingChips()
+    {
+        base.GetComponent<AudioSource>().PlayOneShot(base.GetComponent<NewBBCrapsControllerMultiplayer>().clipChipHandle);
+        for (int i = 0; i < base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollLostData.Count; i++)
+        {
+            base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollLostData[i].theChipGO.tag = "lostChip";
+            NewBBCrapsControllerMultiplayer.MultiMoveChip item = new NewBBCrapsControllerMultiplayer.MultiMoveChip {
+                toMove = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollLostData[i].theChipGO.transform,
+                destination = base.GetComponent<NewBBCrapsControllerMultiplayer>().CASINOPOS_CHIPS_CONTAINER
+            };
+            base.GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList.Add(item);
+        }
+        yield break;
+    }
+
+    /// <summary>
+    /// Spawns one pay chip per win at the casino container and queues it to fly onto the winning
+    /// chip. The pay chip copies the stake, so the payout shown equals the bet.
+    /// </summary>
+    public IEnumerator executePayMoveingChips()
+    {
+        base.GetComponent<AudioSource>().PlayOneShot(base.GetComponent<NewBBCrapsControllerMultiplayer>().clipChipHandle);
+        for (int i = 0; i < base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData.Count; i++)
+        {
+            GameObject go = UnityEngine.Object.Instantiate(Resources.Load("BetPositionChipMultiplayer"), base.GetComponent<NewBBCrapsControllerMultiplayer>().CASINOPOS_CHIPS_CONTAINER.transform.position, Quaternion.identity) as GameObject;
+            // The "_PAY" suffix changes the last character, so getPositionOnTableValue cannot read
+            // this name.
+            go.name = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].theChipGO.name + "_PAY";
+            go.tag = "payChip";
+            go.GetComponent<BBChipDataMultiplayer>().s_posID = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].theChipGO.GetComponent<BBChipDataMultiplayer>().s_posID;
+            // The seat is copied here because executeMoveWonChipsToPlayerPosition routes pay chips
+            // by relatedPlayerPositition, not by name.
+            go.GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].theChipGO.GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition;
+            go.GetComponent<BBChipDataMultiplayer>().betValue = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].chipValue;
+            go.GetComponent<BBChipDataMultiplayer>().meshRend.material = go.GetComponent<BBChipDataMultiplayer>().doubleMat;
+            go.GetComponent<BBChipDataMultiplayer>().resultCanvas.SetActive(true);
+            (go.transform.Find("valueCanvas/Canvas/ResultValue").gameObject.GetComponent<Text>()).text = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].chipValue.ToString();
+            NewBBCrapsControllerMultiplayer.MultiMoveChip item = new NewBBCrapsControllerMultiplayer.MultiMoveChip {
+                toMove = go.transform,
+                destination = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].theChipGO.transform
+            };
+            base.GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList.Add(item);
+        }
+        Debug.Log("---------------GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList----------------->> : " + base.GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList.Count);
+        yield break;
+    }
+
+    /// <summary>
+    /// Destroy takes effect at the end of the frame, so these objects can still be found until
+    /// then.
+    /// </summary>
+    public IEnumerator executeRemoveGiveBackChip()
+    {
+        foreach (GameObject obj2 in GameObject.FindGameObjectsWithTag("backChip"))
+        {
+            UnityEngine.Object.Destroy(obj2);
+        }
+        yield break;
+    }
+
+    public IEnumerator executeRemoveLostChips()
+    {
+        foreach (GameObject obj2 in GameObject.FindGameObjectsWithTag("lostChip"))
+        {
+            UnityEngine.Object.Destroy(obj2);
+        }
+        yield break;
+    }
+
+    public IEnumerator executeRemoveWonChips()
+    {
+        foreach (GameObject obj2 in GameObject.FindGameObjectsWithTag("payChip"))
+        {
+            UnityEngine.Object.Destroy(obj2);
+        }
+        yield break;
+    }
+
+    /// <summary>
+    /// Clears the queue first so the lost and pay moves already queued are not replayed. Then it
+    /// waits until moveMultiChips goes false again.
+    /// </summary>
+    public IEnumerator executeMoveWonChipsToPlayerPosition()
+    {
+        base.GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList.Clear();
+        GameObject[] chipList = GameObject.FindGameObjectsWithTag("payChip");
+        for (int i = 0; i < chipList.Length; i++)
+        {
+            NewBBCrapsControllerMultiplayer.MultiMoveChip item;
+            item.toMove = chipList[i].transform;
+            item.destination = this.getPlayerPayPosition(chipList[i].GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition);
+            base.GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList.Add(item);
+            BBStaticVariable.BBLog("-----------------############# executeMoveWonChipsToPlayerPosition -------> : " + item.toMove + " pos : " + this.getPlayerPayPosition(chipList[i].GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition) + " posID : " + chipList[i].GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition);
+        }
+        base.GetComponent<NewBBCrapsControllerMultiplayer>().moveMultiChips = true;
+        yield return new WaitUntil(() => !base.GetComponent<NewBBCrapsControllerMultiplayer>().moveMultiChips);
+    }
+
+    /// <summary>
+    /// Seats 1–5 map to the same index. Any other code, including 0, falls back to index 1, so
+    /// index 0 is never returned.
+    /// </summary>
+    private Transform getPlayerPayPosition(int code)
+    {
+        switch (code)
+        {
+            case 1:
+                return base.GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[1];
+
+            case 2:
+                return base.GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[2];
+
+            case 3:
+                return base.GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[3];
+
+            case 4:
+                return base.GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[4];
+
+            case 5:
+                return base.GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[5];
+        }
+        return base.GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[1];
+    }
+}
