@@ -162,6 +162,11 @@ public class BBCrapsMainMenu : MonoBehaviour
                 SceneManager.LoadScene("CrapsSinglePlayerScene");
                 break;
 
+            case "ButtonSaveNick":
+                PlayerPrefs.SetString("PlayerNickName", getNickContainer.GetComponentInChildren<InputField>().text);
+                StartCoroutine(hideGetNick());
+                break;
+
             case "ButtonGuide":
                 this.guideScrollView.SetActive(true);
                 this.mainMenuView.SetActive(false);

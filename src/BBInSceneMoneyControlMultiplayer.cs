@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityEngine.Advertisements;
 using UnityEngine.SceneManagement;
 
 public class BBInSceneMoneyControlMultiplayer : MonoBehaviour
@@ -70,11 +69,12 @@ public class BBInSceneMoneyControlMultiplayer : MonoBehaviour
 
     public void executeEndRaceMoneyResult()
     {
-        if (BBStaticVariable.currentlevelType == BBStaticVariable.GameType.NoMatchNormal)
+        if (BBStaticVariable.currentlevelType == BBStaticVariable.LevelType.normal)
         {
             string tmpTable = BBStaticVariable.getTablename(BBStaticVariable.currentlevelType , BBStaticVariable.currentLevelDifficulty, BBStaticVariable.currentLevelTypeNormal);
 
             BBStaticVariable.BBLog("#################### executeEndRaceMoneyResult #########NO MATCH######### : " + PlayerPrefs.GetFloat("absoluteMaxMoneyWon") + " table : " + tmpTable);
+            StartCoroutine(executePostScore(PlayerPrefs.GetFloat("absoluteMaxMoneyWon"), tmpTable));
         }
         else
         {
@@ -90,6 +90,7 @@ public class BBInSceneMoneyControlMultiplayer : MonoBehaviour
                 string tmpTable = BBStaticVariable.getTablename(BBStaticVariable.currentlevelType, BBStaticVariable.currentLevelDifficulty, BBStaticVariable.currentLevelTypeNormal);
                 
                 BBStaticVariable.BBLog("#################### executeEndRaceMoneyResult #######GOT WON MONEY########### : " + tmpToStore + " Table : " + tmpTable);
+                StartCoroutine(executePostScore(tmpToStore, tmpTable));
              }
         }
         

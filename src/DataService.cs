@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
-using SQLite4Unity3d;
+using SQLite;
 using System.IO;
 
 public class DataService  {
@@ -87,8 +87,7 @@ public class DataService  {
 
 	public void DeleteKey(string key)
 	{
-		_connection.DropTable<DBItem>();
-		_connection.CreateTable<DBItem>();
+		_connection.Delete<DBItem>(key);
 	}
 
 	public DBItem GetItemByKey(string key){

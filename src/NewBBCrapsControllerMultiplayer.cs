@@ -171,7 +171,7 @@ public class NewBBCrapsControllerMultiplayer : MonoBehaviour
 
 		setGamePhaseBettingPos();
 
-		if(BBStaticVariable.currentlevelType == BBStaticVariable.LevelType.free){
+		if(BBStaticVariable.currentlevelType == BBStaticVariable.LevelType.normal){
 			if(PlayerPrefs.HasKey("absoluteMaxMoneyWon")){
 				currentCash = PlayerPrefs.GetFloat("absoluteMaxMoneyWon");
 			}else{

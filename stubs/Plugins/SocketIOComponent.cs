@@ -1,0 +1,72 @@
+// Replacement of the socket.io component, over SocketIOClient: connects to url, and hands the events it receives
+// to their handlers on the main thread, in Update.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Text.Json;
+using UnityEngine;
+
+namespace SocketIO
+{
+    public class SocketIOEvent
+    {
+        public string name;
+        public JSONObject data;
+        public SocketIOEvent(string name, JSONObject data) { this.name = name; this.data = data; }
+    }
+
+    public class SocketIOComponent : MonoBehaviour
+    {
+        public string url;
+        SocketIOClient.SocketIO socket;
+        readonly Dictionary<string, List<Action<SocketIOEvent>>> handlers = new Dictionary<string, List<Action<SocketIOEvent>>>();
+        readonly ConcurrentQueue<SocketIOEvent> received = new ConcurrentQueue<SocketIOEvent>();
+
+        /// <summary>"open" is raised on connection; any other name is a server event.</summary>
+        public void On(string ev, Action<SocketIOEvent> callback)
+        {
+            if (!handlers.ContainsKey(ev))
+            {
+                handlers[ev] = new List<Action<SocketIOEvent>>();
+                if (socket != null && ev != "open") Listen(ev);
+            }
+            handlers[ev].Add(callback);
+        }
+
+        public void Connect()
+        {
+            socket = new SocketIOClient.SocketIO(url, new SocketIOClient.SocketIOOptions { ReconnectionDelay = 500 });
+            socket.OnConnected += (s, e) => received.Enqueue(new SocketIOEvent("open", null));
+            foreach (string ev in handlers.Keys) if (ev != "open") Listen(ev);
+            socket.ConnectAsync();
+        }
+
+        void Listen(string ev)
+        {
+            socket.On(ev, response =>
+                received.Enqueue(new SocketIOEvent(ev, response.Count > 0 ? JSONObject.Create(response.GetValue(0).GetRawText()) : null)));
+        }
+
+        public void Emit(string ev, JSONObject data)
+        {
+            if (socket != null && socket.Connected)
+                socket.EmitAsync(ev, JsonDocument.Parse(data.ToString()).RootElement);
+        }
+
+        public void Close()
+        {
+            SocketIOClient.SocketIO s = socket;
+            socket = null;
+            if (s != null) s.DisconnectAsync().ContinueWith(t => s.Dispose());
+        }
+
+        void Update()
+        {
+            while (received.TryDequeue(out SocketIOEvent e))
+                if (handlers.TryGetValue(e.name, out List<Action<SocketIOEvent>> list))
+                    foreach (Action<SocketIOEvent> h in list.ToArray()) h(e);
+        }
+
+        void OnDestroy() { Close(); }
+    }
+}
