@@ -4,6 +4,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Text.Json;
+using System.Threading.Tasks;
 using UnityEngine;
 
 namespace SocketIO
@@ -21,6 +22,7 @@ namespace SocketIO
         SocketIOClient.SocketIO socket;
         readonly Dictionary<string, List<Action<SocketIOEvent>>> handlers = new Dictionary<string, List<Action<SocketIOEvent>>>();
         readonly ConcurrentQueue<SocketIOEvent> received = new ConcurrentQueue<SocketIOEvent>();
+        Task sending = Task.CompletedTask;
 
         /// <summary>"open" is raised on connection; any other name is a server event.</summary>
         public void On(string ev, Action<SocketIOEvent> callback)
@@ -38,7 +40,12 @@ namespace SocketIO
             socket = new SocketIOClient.SocketIO(url, new SocketIOClient.SocketIOOptions { ReconnectionDelay = 500 });
             socket.OnConnected += (s, e) => received.Enqueue(new SocketIOEvent("open", null));
             foreach (string ev in handlers.Keys) if (ev != "open") Listen(ev);
-            socket.ConnectAsync();
+            var attempt = new TaskCompletionSource<bool>();
+            socket.OnConnected += (s, e) => attempt.TrySetResult(true);
+            socket.OnReconnectAttempt += (s, e) => attempt.TrySetResult(false);
+            socket.OnError += (s, e) => attempt.TrySetResult(false);
+            socket.ConnectAsync().ContinueWith(t => attempt.TrySetResult(socket.Connected));
+            Engine.busy.Add(() => !attempt.Task.IsCompleted);
         }
 
         void Listen(string ev)
@@ -49,8 +56,11 @@ namespace SocketIO
 
         public void Emit(string ev, JSONObject data)
         {
-            if (socket != null && socket.Connected)
-                socket.EmitAsync(ev, JsonDocument.Parse(data.ToString()).RootElement);
+            if (socket == null || !socket.Connected) return;
+            SocketIOClient.SocketIO s = socket;
+            JsonElement payload = JsonDocument.Parse(data.ToString()).RootElement;
+            Task sent = sending = sending.ContinueWith(t => s.EmitAsync(ev, payload)).Unwrap();
+            Engine.busy.Add(() => !sent.IsCompleted);
         }
 
         public void Close()

@@ -32,6 +32,7 @@ namespace UnityEngine
                 done = true;
                 return;
             }
+            Engine.busy.Add(() => !done);
             Task.Run(async () =>
             {
                 try
