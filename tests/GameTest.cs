@@ -43,11 +43,21 @@ public abstract class GameTest : IDisposable
         {
             foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            t.TypeInitializer?.Invoke(null, null);
+            if (t.TypeInitializer != null) Rerun(t.TypeInitializer);
         }
         Engine.Reset(dataDir);
         Screen.SetResolution(1280, 720, false);
         Host.Scenes.Register();
+    }
+
+    /// <summary>Runs a type initializer again, so the type's statics start as on a new launch.</summary>
+    static void Rerun(ConstructorInfo typeInitializer)
+    {
+        var method = new System.Reflection.Emit.DynamicMethod("rerun", null, Type.EmptyTypes, typeInitializer.Module, true);
+        System.Reflection.Emit.ILGenerator il = method.GetILGenerator();
+        il.Emit(System.Reflection.Emit.OpCodes.Call, typeInitializer);
+        il.Emit(System.Reflection.Emit.OpCodes.Ret);
+        method.Invoke(null, null);
     }
 
     public void Dispose()
@@ -62,10 +72,15 @@ public abstract class GameTest : IDisposable
         var info = new ProcessStartInfo("node", "server.js") { RedirectStandardOutput = true, WorkingDirectory = Path.Combine(Root, "stubs", "server") };
         foreach (var (k, v) in env) info.Environment[k] = v;
         server = Process.Start(info);
-        string first = server.StandardOutput.ReadLine();
-        Assert.Contains("listening", first);
-        server.OutputDataReceived += (s, e) => { if (e.Data != null) lock (serverLines) serverLines.Add(e.Data); };
+        var listening = new System.Threading.ManualResetEventSlim();
+        server.OutputDataReceived += (s, e) =>
+        {
+            if (e.Data == null) return;
+            if (e.Data.Contains("listening")) listening.Set();
+            lock (serverLines) serverLines.Add(e.Data);
+        };
         server.BeginOutputReadLine();
+        Assert.True(listening.Wait(10000), "the server stand-in did not start");
     }
 
     protected void StopServer()
