@@ -95,7 +95,7 @@ namespace Host
 
             menu.mainMenuView = Obj("MainMenuView", canvas);
             Transform view = menu.mainMenuView.transform;
-            menu.TextAbsoluteMoneyWon = Label("TextAbsoluteMoneyWon", view);
+            menu.TextAbsoluteMoneyWon = Label("TextAbsoluteMoneyWon", canvas);
             menu.TextAbsoluteMoneyWon.gameObject.tag = "GameController";
             foreach (string b in new[] { "ButtonPlay", "ButtonGuide", "ButtonSettings", "ButtonPlayMultiplayer", "ButtonRestoreTransacions",
                 "ButtonGameCenter", "ButtonRanking", "ButtonAchievements", "ButtonBUYOneMillion", "ButtonBUYRemoveADV" })
@@ -107,7 +107,9 @@ namespace Host
 
             menu.getNickContainer = Obj("GetNickContainer", canvas, active: false);
             Label("TextNickTitle", menu.getNickContainer.transform, "Choose your nick");
-            Obj("NickINPUT", menu.getNickContainer.transform).AddComponent<InputField>();
+            GameObject nick = Obj("NickINPUT", menu.getNickContainer.transform);
+            nick.AddComponent<InputField>();
+            Label("TextNickINPUT", nick.transform);
             Button("ButtonSaveNick", menu.getNickContainer.transform, m, "gotButtonClick");
 
             GameObject root = Obj("SettingControllerRoot");
