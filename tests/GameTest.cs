@@ -130,8 +130,9 @@ public abstract class GameTest : IDisposable
     {
         MainMenu();
         Do("click ButtonSettings");
+        foreach (string d in new[] { "EASY", "NORMAL", "HARD", "INSANE" })
+            if (Go("ToggleGameDifficulty_" + d).GetComponent<Toggle>().isOn != (d == difficulty)) Do("click ToggleGameDifficulty_" + d);
         if (freePlay) Do("click ToggleGameNormal");
-        else Do("click ToggleGameDifficulty_" + difficulty);
         Do("click ButtonSettingsExit");
         Do("click ButtonPlay");
         Run(3.2f);
@@ -141,6 +142,7 @@ public abstract class GameTest : IDisposable
 
     protected static void Bet(string spot, int chip = 100)
     {
+        if (Go("CrapsUIPanel") == null) Do("click ButtonHideShow");
         Do("click ButtonBet_" + chip);
         Do("tap " + spot);
     }
