@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// One instance kept across scenes: the scene's own, or a new one when the scene has none. A
-/// later copy, such as the one a reloaded scene brings, removes itself.
+/// One instance kept across scenes: the scene's own, or a new one when the scene has none.
 /// </summary>
 public class Singleton<T> : MonoBehaviour where T : MonoBehaviour {
 
@@ -18,14 +17,5 @@ public class Singleton<T> : MonoBehaviour where T : MonoBehaviour {
 			}
 			return _instance;
 		}
-	}
-
-	protected virtual void Awake() {
-		if (_instance != null && _instance != this) {
-			Destroy(gameObject);
-			return;
-		}
-		_instance = this as T;
-		DontDestroyOnLoad(this);
 	}
 }

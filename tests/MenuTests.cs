@@ -51,14 +51,16 @@ public class MenuTests : GameTest
     [Fact]
     public void Main_menu_shows_a_rewarded_video_while_ads_are_on()
     {
+        StartServer();
+        Engine.LoadNow(0);
+        Until(() => Scene == Host.Scenes.MainMenu, 30);
         int ads = 0;
-        MainMenu();
         Vungle.onAdFinishedEvent += (place, args) => ads++;
         Run(100);
         Assert.Equal(1, ads);
 
         Global.Core.isAdsEnable = false;
-        MainMenu();
+        Engine.LoadNow(1);
         Run(100);
         Assert.Equal(1, ads);
     }

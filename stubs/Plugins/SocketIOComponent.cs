@@ -44,7 +44,8 @@ namespace SocketIO
             socket.OnConnected += (s, e) => attempt.TrySetResult(true);
             socket.OnReconnectAttempt += (s, e) => attempt.TrySetResult(false);
             socket.OnError += (s, e) => attempt.TrySetResult(false);
-            socket.ConnectAsync().ContinueWith(t => attempt.TrySetResult(socket.Connected));
+            SocketIOClient.SocketIO connecting = socket;
+            connecting.ConnectAsync().ContinueWith(t => { if (t.IsFaulted || connecting.Connected) attempt.TrySetResult(connecting.Connected); });
             Engine.busy.Add(() => !attempt.Task.IsCompleted);
         }
 
