@@ -73,11 +73,11 @@ namespace UnityEngine
     {
         public AudioClip clip;
         float playingUntil = -1f;
-        public readonly List<AudioClip> oneShots = new List<AudioClip>();
 
         public bool isPlaying { get { return Time.time < playingUntil; } }
         public void Play() { playingUntil = Time.time + (clip ? clip.length : 0f); }
-        public void PlayOneShot(AudioClip clip) { oneShots.Add(clip); }
+        /// <summary>Sound is not rendered here.</summary>
+        public void PlayOneShot(AudioClip clip) { }
     }
 
     public class Material : Object

@@ -144,8 +144,6 @@ namespace UnityEngine
         }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         /// <summary>The first active object in the scene with this name.</summary>
         public static GameObject Find(string name)
         {
@@ -175,12 +173,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        bool _enabled = true;
-        public bool enabled
-        {
-            get { return _enabled; }
-            set { bool was = _enabled; _enabled = value; if (value && !was && this is MonoBehaviour mb && mb.awoken) Engine.Call(mb, "OnEnable", null); }
-        }
+        public bool enabled = true;
     }
 
     public class MonoBehaviour : Behaviour
@@ -188,25 +181,21 @@ namespace UnityEngine
         internal bool awoken, started;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { Engine.coroutines.RemoveAll(c => c.owner == this); }
         public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time }); }
         public static void print(object message) { Debug.Log(message); }
 
         internal override void ResetClone(GameObject owner) { base.ResetClone(owner); awoken = false; started = false; }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Transform _parent;
         internal List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
-        public Vector3 localScale = Vector3.one;
 
         public Transform parent { get { return _parent; } set { SetParent(value, true); } }
         public Transform root { get { return _parent == null ? this : _parent.root; } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public Vector3 position
         {
@@ -250,7 +239,6 @@ namespace UnityEngine
             return t;
         }
 
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
         internal override void ResetClone(GameObject owner) { base.ResetClone(owner); _parent = null; children = new List<Transform>(); }
     }
 

@@ -19,34 +19,32 @@ namespace UnityEngine
     public static class Input
     {
         public static Vector3 mousePosition;
-        static readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>(), up = new HashSet<string>();
+        static readonly HashSet<string> held = new HashSet<string>(), down = new HashSet<string>();
         static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
-        static Touch[] touches = new Touch[0];
 
-        internal static void Reset() { mousePosition = Vector3.zero; held.Clear(); down.Clear(); up.Clear(); axes.Clear(); touches = new Touch[0]; }
-        internal static void EndFrame() { down.Clear(); up.Clear(); }
+        internal static void Reset() { mousePosition = Vector3.zero; held.Clear(); down.Clear(); axes.Clear(); }
+        internal static void EndFrame() { down.Clear(); }
 
         public static void SetButton(string name, bool pressed)
         {
             if (pressed && held.Add(name)) down.Add(name);
-            if (!pressed && held.Remove(name)) up.Add(name);
+            if (!pressed) held.Remove(name);
         }
         public static void SetMouseButton(int button, bool pressed) { SetButton("mouse" + button, pressed); }
         public static void SetAxis(string name, float value) { axes[name] = value; }
-        public static void SetTouches(params Touch[] current) { touches = current; }
 
         public static bool GetMouseButtonDown(int button) { return down.Contains("mouse" + button); }
         public static bool GetMouseButton(int button) { return held.Contains("mouse" + button); }
-        public static bool GetMouseButtonUp(int button) { return up.Contains("mouse" + button); }
         public static bool GetButton(string name) { return held.Contains(name); }
         public static bool GetButtonDown(string name) { return down.Contains(name); }
         public static float GetAxis(string name) { return axes.TryGetValue(name, out float v) ? v : 0f; }
-        public static int touchCount { get { return touches.Length; } }
-        public static Touch GetTouch(int index) { return touches[index]; }
+        /// <summary>The host gives no touches.</summary>
+        public static int touchCount { get { return 0; } }
+        public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException(nameof(index)); }
     }
 
     public enum ScreenOrientation { Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation }
-    public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
+    public static class SleepTimeout { public const int NeverSleep = -1; }
 
     public static class Screen
     {
@@ -162,7 +160,7 @@ namespace UnityEngine
             if (!File.Exists(file)) return null;
             Type type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
                 .FirstOrDefault(t => t.Name == Path.GetFileName(path) && typeof(ScriptableObject).IsAssignableFrom(t));
-            if (type == null) return new TextAsset(File.ReadAllText(file)) { name = path };
+            if (type == null) return null;
             var asset = (Object)Activator.CreateInstance(type, true);
             asset.name = path;
             JsonUtility.FromJsonOverwrite(File.ReadAllText(file), asset);
@@ -186,7 +184,7 @@ namespace UnityEngine
         {
             var json = new JsonObject();
             foreach (FieldInfo f in Fields(obj.GetType()))
-                json[f.Name] = f.FieldType == typeof(TextAsset) ? JsonValue.Create(((TextAsset)f.GetValue(obj))?.text) : JsonSerializer.SerializeToNode(f.GetValue(obj), f.FieldType, options);
+                json[f.Name] = JsonSerializer.SerializeToNode(f.GetValue(obj), f.FieldType, options);
             return json.ToJsonString();
         }
 
