@@ -116,7 +116,7 @@ public class SettlementTests : GameTest
     }
 
     [Fact]
-    public void Come_and_dont_come_bets_move_to_their_number_boxes_and_settle_there()
+    public void Come_and_dont_come_bets_move_to_their_number_boxes_and_settle_there_with_their_odds()
     {
         Table(freePlay: true);
         Bet("_PASS_");
@@ -136,8 +136,9 @@ public class SettlementTests : GameTest
         Bet("_DONTCOME_");
         Roll(2, 3);
         Assert.NotNull(Go("#5#INBOX_#DONTCOME##1"));
+        Bet("PLUS_DONTCOMEODDS_5");
         Roll(3, 4);
-        Settled("100", "200");
+        Settled((100f + 100f / 3f * 2f).ToString(), "200");
         Assert.DoesNotContain(Chips(), c => c.name.Contains("INBOX"));
     }
 
