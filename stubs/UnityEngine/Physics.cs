@@ -127,25 +127,26 @@ namespace UnityEngine
         internal static void Simulate(float dt)
         {
             List<Collider> colliders = Colliders();
+            Dictionary<Collider, Rigidbody> owner = colliders.ToDictionary(c => c, c => c.attachedRigidbody);
             foreach (Rigidbody rb in Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Rigidbody>()).ToList())
             {
                 if (rb.isKinematic) { rb.velocity = rb.angularVelocity = rb.pendingVelocity = rb.pendingAngular = Vector3.zero; rb.touching.Clear(); continue; }
-                Move(rb, colliders, dt);
+                Move(rb, colliders, owner, dt);
             }
             foreach (Collider trigger in colliders.Where(c => c.isTrigger))
             {
-                Rigidbody own = trigger.attachedRigidbody;
+                Rigidbody own = owner[trigger];
                 trigger.Box(out Vector3 tmin, out Vector3 tmax);
                 foreach (Collider other in colliders)
                 {
-                    if (other.isTrigger || !trigger.live || (own != null && other.attachedRigidbody == own)) continue;
+                    if (other.isTrigger || !trigger.live || (own != null && owner[other] == own)) continue;
                     other.Box(out Vector3 omin, out Vector3 omax);
                     if (Overlap(tmin, tmax, omin, omax, true)) trigger.gameObject.SendMessage("OnTriggerStay", other, SendMessageOptions.DontRequireReceiver);
                 }
             }
         }
 
-        static void Move(Rigidbody rb, List<Collider> colliders, float dt)
+        static void Move(Rigidbody rb, List<Collider> colliders, Dictionary<Collider, Rigidbody> owner, float dt)
         {
             rb.velocity += rb.pendingVelocity;
             rb.angularVelocity += rb.pendingAngular;
@@ -153,10 +154,15 @@ namespace UnityEngine
             if (rb.angularVelocity.magnitude > rb.maxAngularVelocity) rb.angularVelocity = rb.angularVelocity.normalized * rb.maxAngularVelocity;
             if (rb.useGravity) rb.velocity += gravity * dt;
 
-            List<Collider> body = colliders.Where(c => !c.isTrigger && c.attachedRigidbody == rb).ToList();
+            var body = new List<(Vector3 min, Vector3 max)>();
+            foreach (Collider c in colliders.Where(c => !c.isTrigger && owner[c] == rb))
+            {
+                c.Box(out Vector3 mn, out Vector3 mx);
+                body.Add((mn, mx));
+            }
             Transform t = rb.transform;
             if (body.Count == 0) { t.position += rb.velocity * dt; return; }
-            float bottom = body.Min(c => { c.Box(out Vector3 mn, out Vector3 mx); return mn.y; });
+            float bottom = body.Min(b => b.min.y);
             Vector3 step = rb.velocity * dt;
 
             // The highest top below the body that it reaches in this step holds it.
@@ -164,9 +170,9 @@ namespace UnityEngine
             float top = float.NegativeInfinity;
             foreach (Collider other in colliders)
             {
-                if (other.isTrigger || other.attachedRigidbody == rb) continue;
+                if (other.isTrigger || owner[other] == rb) continue;
                 other.Box(out Vector3 omin, out Vector3 omax);
-                bool under = body.Any(c => { c.Box(out Vector3 mn, out Vector3 mx); return Overlap(mn + step, mx + step, omin, omax, false); });
+                bool under = body.Any(b => Overlap(b.min + step, b.max + step, omin, omax, false));
                 if (under && omax.y <= bottom + 0.01f && omax.y >= bottom + step.y - 0.01f && omax.y > top) { top = omax.y; support = other; }
             }
             t.position += step;
