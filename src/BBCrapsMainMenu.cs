@@ -140,7 +140,7 @@ public class BBCrapsMainMenu : MonoBehaviour
     {
         currentAbsoluteMoneyCash += 1000000;
 
-        PlayerPrefs.SetFloat("absoluteMaxMoneyWon", 100000);
+        PlayerPrefs.SetFloat("absoluteMaxMoneyWon", currentAbsoluteMoneyCash);
 
         this.TextAbsoluteMoneyWon.text = string.Format("{0:0,0}", currentAbsoluteMoneyCash) + " $";
     }
@@ -188,9 +188,11 @@ public class BBCrapsMainMenu : MonoBehaviour
 
 
             case "ButtonBUYOneMillion":
+                Global.UnityStore.Buy("one_million", result => PlusMoney());
                 break;
 
             case "ButtonBUYRemoveADV":
+                Global.UnityStore.Buy("remove_ads", checkWaitingForBuyResponceBUYRemoveADV);
                 break;
 
             case "ButtonSettings":
@@ -208,5 +210,6 @@ public class BBCrapsMainMenu : MonoBehaviour
 
     private void checkWaitingForBuyResponceBUYRemoveADV(string result)
     {
+        Global.Core.Instance.DisableAds();
     }
 }

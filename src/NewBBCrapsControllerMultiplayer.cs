@@ -426,8 +426,6 @@ public class NewBBCrapsControllerMultiplayer : MonoBehaviour
 
 					if(tempVal <= realMoneyAvailabilityForMatch)
 					{
-						currentCashBetted += selectedMoneyToBet;
-						
 						TextCurrentMoneyBeted.text = string.Format("{0:0,0}", currentCashBetted) + " $";
 						
 						
@@ -442,6 +440,7 @@ public class NewBBCrapsControllerMultiplayer : MonoBehaviour
 						{
 							_BBCrapsSinglePlayerControllerInScene.RPCCallInstantiateBetChip(data);
 						}
+						StartCoroutine(setChipOnTable());
 												
 					}else{	
 						TextRouletteMessage.text = "Hops... No Money to Bet!";			
@@ -472,6 +471,7 @@ public class NewBBCrapsControllerMultiplayer : MonoBehaviour
 						{
 							_BBCrapsSinglePlayerControllerInScene.RPCCallDeleteBetChip(data);
 						}
+						StartCoroutine(setChipOnTable());
 
 						this.GetComponent<AudioSource>().PlayOneShot(clipPutChip);
 					}else{

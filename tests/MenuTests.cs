@@ -100,6 +100,30 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void Buy_buttons_change_nothing_unpaid_and_add_a_million_or_turn_ads_off_once_paid()
+    {
+        MainMenu();
+        Do("click ButtonBUYOneMillion");
+        Do("click ButtonBUYRemoveADV");
+        Assert.Equal("100,000 $", Text("TextAbsoluteMoneyWon"));
+        Assert.Equal(100000, PlayerPrefs.GetFloat("absoluteMaxMoneyWon"));
+        Assert.True(Global.Core.isAdsEnable);
+
+        UnityEngine.Purchasing.UnityPurchasing.PayNextPurchase();
+        Do("click ButtonBUYOneMillion");
+        Assert.Equal("1,100,000 $", Text("TextAbsoluteMoneyWon"));
+        Assert.Equal(1100000, PlayerPrefs.GetFloat("absoluteMaxMoneyWon"));
+        UnityEngine.Purchasing.UnityPurchasing.PayNextPurchase();
+        Do("click ButtonBUYRemoveADV");
+        Assert.False(Global.Core.isAdsEnable);
+
+        Fresh();
+        MainMenu();
+        Assert.False(Global.Core.isAdsEnable);
+        Assert.Equal("1,100,000 $", Text("TextAbsoluteMoneyWon"));
+    }
+
+    [Fact]
     public void Character_choice_cycles_the_views_and_seats_the_chosen_character_at_the_table()
     {
         MainMenu();

@@ -22,7 +22,7 @@ public class TableTests : GameTest
     }
 
     [Fact]
-    public void Chips_take_the_selected_value_and_a_removable_chip_is_refunded()
+    public void Chips_take_the_selected_value_are_counted_once_and_a_removable_chip_is_refunded()
     {
         Table();
         Assert.Null(Go("ButtonLaunchDice"));
@@ -30,30 +30,34 @@ public class TableTests : GameTest
         GameObject chip = Chip("_FIELD_#1");
         Assert.Equal(200, chip.GetComponent<BBChipDataMultiplayer>().betValue);
         Assert.Equal("200", chip.transform.Find("valueCanvas/Canvas/ResultValue").GetComponent<Text>().text);
-        Assert.Equal("800 $", Text("TextMyCashOnTable"));
         Assert.NotNull(Go("ButtonLaunchDice"));
+        Bet("SEVEN_BET");
+        Assert.Equal("700 $", Text("TextMyCashOnTableView"));
+        Assert.Equal("300 $", Text("TextCurrentMoneyBeted"));
+        Assert.Equal("300 $", Text("TextMoneyOnTableView"));
 
         Do("tap _FIELD_#1");
-        Assert.Empty(Chips());
-        Assert.Equal("1,000 $", Text("TextMyCashOnTable"));
+        Assert.Equal("SEVEN_BET#1", Chips().Single().name);
+        Assert.Equal("900 $", Text("TextMyCashOnTableView"));
+        Assert.Equal("100 $", Text("TextCurrentMoneyBeted"));
+        Assert.Equal("100 $", Text("TextMoneyOnTableView"));
     }
 
     [Fact]
-    public void Pass_and_dont_pass_chips_are_locked_and_chips_stop_at_the_match_budget()
+    public void Pass_and_dont_pass_chips_are_locked_and_chips_on_the_table_stop_at_the_match_money()
     {
         Table("HARD");
-        Bet("_PASS_", 200);
-        Bet("_DONTPASS_", 100);
+        Bet("_PASS_");
+        Bet("_DONTPASS_");
         Do("tap _PASS_#1");
         Do("tap _DONTPASS_#1");
         Assert.Equal("Ops... Cant Remove This Bet!", Text("TextRouletteMessage"));
         Assert.Equal(2, Chips().Length);
 
-        Bet("_FIELD_", 100);
-        Bet("SEVEN_BET", 100);
+        Bet("_FIELD_");
         Assert.Equal("Hops... No Money to Bet!", Text("TextRouletteMessage"));
-        Assert.Equal(3, Chips().Length);
-        Assert.Equal("00 $", Text("TextMyCashOnTable"));
+        Assert.Equal(2, Chips().Length);
+        Assert.Equal("200 $", Text("TextMyCashOnTableView"));
     }
 
     [Fact]
@@ -63,16 +67,16 @@ public class TableTests : GameTest
         Bet("_PASS_", 200);
         Roll(5, 6);
         Assert.Equal("200", Text("TextWonThisRoll"));
-        Assert.Equal("600 $", Text("TextMyCashOnTable"));
+        Assert.Equal("600 $", Text("TextMyCashOnTableView"));
         Assert.Empty(Chips("payChip"));
         Assert.Null(Go("WindowMatchResult"));
 
-        Bet("_FIELD_", 200);
-        Bet("SEVEN_BET", 200);
+        Bet("_FIELD_");
+        Bet("SEVEN_BET");
         Roll(3, 4);
-        Assert.Equal("200", Text("TextLoseThisRoll"));
-        Assert.Equal("1200", Text("TextWonThisRoll"));
-        Assert.Equal("1,200 $", Text("TextMyCashOnTable"));
+        Assert.Equal("100", Text("TextLoseThisRoll"));
+        Assert.Equal("700", Text("TextWonThisRoll"));
+        Assert.Equal("1,000 $", Text("TextMyCashOnTableView"));
 
         Table("INSANE");
         Bet("_FIELD_", 200);

@@ -97,7 +97,12 @@ namespace UnityEngine.Purchasing
 
             public void InitiatePurchase(Product product)
             {
-                if (!payNext) { listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined); return; }
+                if (!payNext)
+                {
+                    Debug.Log("Purchase of " + product.definition.id + " failed: " + PurchaseFailureReason.PaymentDeclined);
+                    listener.OnPurchaseFailed(product, PurchaseFailureReason.PaymentDeclined);
+                    return;
+                }
                 payNext = false;
                 listener.ProcessPurchase(new PurchaseEventArgs { purchasedProduct = product });
             }
