@@ -62,7 +62,9 @@ namespace Host
 
         static void BuildSplash()
         {
-            Obj("Core").AddComponent<Core>();
+            // The promo popup lives under Core, which stays across scenes, so it shows over the main menu.
+            GameObject core = Obj("Core");
+            core.AddComponent<Core>();
             Splash splash = Obj("Splash").AddComponent<Splash>();
             splash.tf_Info = Obj("TextNoInternet", splash.transform, active: false);
             Label("InfoText", splash.tf_Info.transform, "No connection: please connect to the internet and start again.");
@@ -70,12 +72,14 @@ namespace Host
             DataDisable disable = Obj("DataDisable").AddComponent<DataDisable>();
             disable.imgL = Obj("ImageDataDisableLandscape", disable.transform).AddComponent<Image>();
             disable.imgP = Obj("ImageDataDisablePortrait", disable.transform).AddComponent<Image>();
+            disable.imgL.sprite = new Sprite { name = "DataDisableLandscape" };
+            disable.imgP.sprite = new Sprite { name = "DataDisablePortrait" };
 
             GameObject ads = Obj("AdsManager");
             ads.AddComponent<AdsManager>();
             ads.AddComponent<AAVungleController>().adIds = new AdIds { gameVungleID = "craps-app", placementVungleID = "REWARDED-1" };
 
-            TelreTiaPopup popup = Obj("TelreTiaPopup", active: false).AddComponent<TelreTiaPopup>();
+            TelreTiaPopup popup = Obj("TelreTiaPopup", core.transform, active: false).AddComponent<TelreTiaPopup>();
             Set(popup, "backgrounds", new[] { new Sprite { name = "PromoPortrait" }, new Sprite { name = "PromoLandscape" } });
             Set(popup, "mainRect", Obj("Main", popup.transform).AddComponent<RectTransform>());
             Set(popup, "back", Obj("Back", popup.transform).AddComponent<Image>());

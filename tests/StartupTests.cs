@@ -146,22 +146,19 @@ public class StartupTests : GameTest
     }
 
     [Fact]
-    public void Promo_item_of_the_config_is_shown_by_orientation_and_hidden_after_its_duration()
+    public void Promo_item_of_the_config_is_shown_over_the_main_menu_by_orientation_and_hidden_after_its_duration()
     {
-        Application.internetReachability = NetworkReachability.NotReachable;
+        StartServer();
         Screen.SetResolution(720, 1280, false);
         Engine.LoadNow(0);
-        Engine.Frame();
-        var manager = new TelreTiaManager();
-        manager.Initialization(JSONObject.Create("{\"item\":{\"size\":50,\"pivot\":\"c\",\"duration\":2,\"path\":\"p\",\"prize\":1,\"ios_link\":\"i\",\"android_link\":\"com.example.promo\"}}"), null, "");
+        Until(() => Scene == Host.Scenes.MainMenu, 30);
 
-        Assert.True(manager.IsInit);
         Assert.Equal("PromoPortrait", Go("Back").GetComponent<Image>().sprite.name);
         Assert.Equal(new Vector2(360, 640).magnitude, Go("Main").GetComponent<RectTransform>().sizeDelta.magnitude, 3);
         Screen.SetResolution(1280, 720, false);
         Engine.Frame();
         Assert.Equal("PromoLandscape", Go("Back").GetComponent<Image>().sprite.name);
-        Run(2.1f);
+        Run(3);
         Assert.Null(Go("TelreTiaPopup"));
         Assert.True(SaveFactory.GetFactory().HasKey(AdsEvents.save.ToString()));
     }

@@ -140,6 +140,22 @@ public class TableTests : GameTest
     }
 
     [Fact]
+    public void Panel_drags_by_the_pointer_delta_and_show_reads_the_table()
+    {
+        NewBBCrapsControllerMultiplayer craps = Table();
+        Bet("_PASS_");
+        RollDice();
+        Do("drag 30 -20");
+        Assert.Equal(new Vector3(30, -20, 0), craps.rectToDrag.position);
+        string screen = Do("show");
+        Assert.Contains("[panel] CrapsCanvas (30.0, -20.0, 0.0)", screen);
+        Assert.Contains("[chips] _PASS_#1=100", screen);
+        Assert.Contains("[puck] CASINOPOS_INDICATOR_4", screen);
+        Assert.Contains("[dice] Dice1=2 Dice2=2", screen);
+        Assert.DoesNotContain("ResultValue", screen);
+    }
+
+    [Fact]
     public void UI_container_hides_and_shows_its_panel_and_the_throw_hides_it()
     {
         Table();
