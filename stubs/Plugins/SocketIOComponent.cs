@@ -23,6 +23,7 @@ namespace SocketIO
         readonly Dictionary<string, List<Action<SocketIOEvent>>> handlers = new Dictionary<string, List<Action<SocketIOEvent>>>();
         readonly ConcurrentQueue<SocketIOEvent> received = new ConcurrentQueue<SocketIOEvent>();
         Task sending = Task.CompletedTask;
+        int answers;
 
         /// <summary>"open" is raised on connection; any other name is a server event.</summary>
         public void On(string ev, Action<SocketIOEvent> callback)
@@ -52,7 +53,10 @@ namespace SocketIO
         void Listen(string ev)
         {
             socket.On(ev, response =>
-                received.Enqueue(new SocketIOEvent(ev, response.Count > 0 ? JSONObject.Create(response.GetValue(0).GetRawText()) : null)));
+            {
+                received.Enqueue(new SocketIOEvent(ev, response.Count > 0 ? JSONObject.Create(response.GetValue(0).GetRawText()) : null));
+                System.Threading.Interlocked.Increment(ref answers);
+            });
         }
 
         public void Emit(string ev, JSONObject data)
@@ -61,7 +65,10 @@ namespace SocketIO
             SocketIOClient.SocketIO s = socket;
             JsonElement payload = JsonDocument.Parse(data.ToString()).RootElement;
             Task sent = sending = sending.ContinueWith(t => s.EmitAsync(ev, payload)).Unwrap();
-            Engine.busy.Add(() => !sent.IsCompleted);
+            // Frames wait for the send, then briefly for an answer: in real time a local server answers within a frame.
+            int before = answers;
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            Engine.busy.Add(() => !sent.IsCompleted || (System.Threading.Volatile.Read(ref answers) == before && clock.ElapsedMilliseconds < 300));
         }
 
         public void Close()
