@@ -335,7 +335,8 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 		yield break;
 	}
 	/// <summary>
-	/// A 7 loses these chips. Any other total pays only when the faces are 1 and 2 in either order.
+	/// A 7 loses these chips. Any other total pays when the faces are 1 and 2 in either order, and
+	/// loses otherwise, as this is a one-roll bet.
 	/// </summary>
 	IEnumerator executeHARD_1_2_BetResult(GameObject[] chipList,int res,Vector2 V2Res,NewBBCrapsControllerMultiplayer.CrapsGamePhase gPhase){
 		
@@ -355,7 +356,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 					GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
-				}else if(res == 3 ){
+				}else{
 					GetComponent<BBCommonResultFunctions>().setLostDataListValue(chip);
 				}
 			}				
@@ -383,7 +384,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 					GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
-				}else if(res == 11 ){
+				}else{
 					GetComponent<BBCommonResultFunctions>().setLostDataListValue(chip);
 				}
 			}				
@@ -401,8 +402,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 			break;
 		default:
 			foreach(GameObject chip in	chipList){
-				// Only the exact pair 6 and 6 pays. Other non-7 totals that do not equal 12 leave
-				// the chip unsettled.
+				// Only the exact pair 6 and 6 pays. It is a one-roll bet, so every other total loses.
 				if(V2Res.x==6f && V2Res.y == 6f){
 					float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
@@ -411,7 +411,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 					GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
-				}else if(res == 12 ){
+				}else{
 					GetComponent<BBCommonResultFunctions>().setLostDataListValue(chip);
 				}
 			}				
@@ -437,7 +437,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 					GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
-				}else if(res == 2 ){
+				}else{
 					GetComponent<BBCommonResultFunctions>().setLostDataListValue(chip);
 				}
 			}				

@@ -9,6 +9,7 @@ public class BBNewDiceSP : MonoBehaviour
     public NewBBCrapsControllerMultiplayer _NewBBCrapsControllerMultiplayer;
 
     private bool isRolling;
+    private bool impulsePending;
     private int faceResult;
 
     internal Vector3 initPos;
@@ -103,12 +104,21 @@ public class BBNewDiceSP : MonoBehaviour
         enableTheDice();
         addForce(GameObject.Find("diceSpawnPoint2").transform.position);
         isRolling = true;
+        impulsePending = true;
     }
 
     void FixedUpdate()
     {
         if (!isRolling)
         {
+            return;
+        }
+
+        // The throw's forces become velocity only in the physics step after this call, so the
+        // first step after a launch is not taken for a die at rest.
+        if (impulsePending)
+        {
+            impulsePending = false;
             return;
         }
 

@@ -187,6 +187,7 @@ public class BBPostScore : MonoBehaviour
             else
             {
                 print("There was an error posting the high score: " + www.error);
+                postScoreResult = false;
             }
 
         }

@@ -788,6 +788,7 @@ public class NewBBCrapsControllerMultiplayer : MonoBehaviour
 			TextRouletteMessage.text = "Sorry Bad Dice Roll, Please Repeat...";
 			TextRouletteMessage.color = Color.red;
 			
+			waitingForDiceResult = false;
 			ButtonLaunchDice.SetActive(true);
 			
 		}

@@ -15,7 +15,13 @@ public class SettlementTests : GameTest
     {
         Table(freePlay: true);
         Bet("_FIELD_");
-        RollDice();
+        Do("click ButtonLaunchDice");
+        Collider collider = GameObject.FindGameObjectsWithTag("dice")[0].GetComponent<BoxCollider>();
+        Until(() => !collider.attachedRigidbody.isKinematic, 5);
+        Run(5.1f);
+        Assert.True(collider.enabled, "the roll ended before the dice came to rest");
+        Until(() => Text("TextRouletteMessage") == "Done...");
+        Run(1.2f);
         int sum = 0;
         foreach (BBNewDiceSP die in GameObject.FindGameObjectsWithTag("dice").Select(d => d.GetComponent<BBNewDiceSP>()))
         {
@@ -48,6 +54,9 @@ public class SettlementTests : GameTest
         Assert.Equal("Sorry Bad Dice Roll, Please Repeat...", Text("TextRouletteMessage"));
         Assert.NotNull(Go("ButtonLaunchDice"));
         Assert.NotNull(Chip("_FIELD_"));
+        Until(() => dice[0].GetComponent<Rigidbody>().isKinematic, 5);
+        Do("click ButtonLaunchDice");
+        Until(() => !dice[0].GetComponent<Rigidbody>().isKinematic, 5);
     }
 
     [Fact]
@@ -175,17 +184,21 @@ public class SettlementTests : GameTest
     }
 
     [Fact]
-    public void Hard_ways_pay_on_their_pair_and_lose_made_easy_or_on_seven()
+    public void Hard_ways_pay_on_their_pair_and_lose_made_easy_or_on_seven_and_one_roll_pairs_lose_on_any_other_total()
     {
         Table(freePlay: true);
         Bet("HARD_BET_2_2");
         Bet("HARD_BET_1_2");
-        Roll(2, 2);
-        Settled("800", "0");
         Roll(2, 1);
         Settled("1600", "0");
+        Bet("HARD_BET_6_5");
+        Bet("HARD_BET_1_1");
+        Bet("HARD_BET_6_6");
+        Roll(2, 2);
+        Settled("800", "400");
         Roll(1, 3);
         Settled("0", "100");
+        Bet("HARD_BET_1_2");
         Roll(3, 4);
         Settled("0", "100");
     }

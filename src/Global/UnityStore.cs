@@ -45,6 +45,7 @@ namespace Global
             _finishBuy = callback;
             if (_controller == null)
             {
+                _finishBuy = null;
                 Debug.LogError("Not initialization");
                 return;
             }
