@@ -159,6 +159,12 @@ public abstract class GameTest : IDisposable
     protected static void RollDice()
     {
         Do("click ButtonLaunchDice");
+        Settle();
+    }
+
+    /// <summary>Runs until the roll under way is settled and its chips have moved.</summary>
+    protected static void Settle()
+    {
         Until(() => Go("ButtonLaunchDice") != null && !Text("TextRouletteMessage").StartsWith("Good") && !Text("TextRouletteMessage").StartsWith("Please Wait"));
         Run(1.2f);
     }

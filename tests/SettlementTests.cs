@@ -20,8 +20,7 @@ public class SettlementTests : GameTest
         Until(() => !collider.attachedRigidbody.isKinematic, 5);
         Run(5.1f);
         Assert.True(collider.enabled, "the roll ended before the dice came to rest");
-        Until(() => Text("TextRouletteMessage") == "Done...");
-        Run(1.2f);
+        Settle();
         int sum = 0;
         foreach (BBNewDiceSP die in GameObject.FindGameObjectsWithTag("dice").Select(d => d.GetComponent<BBNewDiceSP>()))
         {
