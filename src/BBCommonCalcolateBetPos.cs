@@ -192,7 +192,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 				float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 				// The division is done in float, so stakes that are not multiples of 5 give
 				// fractional payouts. For example, 7 gives 12.6.
-				tempActualBetValue = (float)(tempActualBetValue/5f) * 9;
+				tempActualBetValue = tempActualBetValue/5f * 9;
 				chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 				GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 				chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;	
@@ -217,7 +217,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 				float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 				float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 				// Place 9 pays 7 for every 5 staked. For example, 10 gives 14.
-				tempActualBetValue = (float)(tempActualBetValue/5f) * 7;
+				tempActualBetValue = tempActualBetValue/5f * 7;
 				chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 				GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 				chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;	
@@ -242,7 +242,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 				float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 				float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 				// Place 8 pays 7 for every 6 staked. For example, 12 gives 14.
-				tempActualBetValue = (float)(tempActualBetValue/6f) * 7;
+				tempActualBetValue = tempActualBetValue/6f * 7;
 				chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 				GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 				chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;	
@@ -267,7 +267,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 				float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 				float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 				// Place 6 uses the same 7-for-6 rate as place 8. For example, 12 gives 14.
-				tempActualBetValue = (float)(tempActualBetValue/6f) * 7;
+				tempActualBetValue = tempActualBetValue/6f * 7;
 				chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 				GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 				chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;	
@@ -292,7 +292,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 				float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 				float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 				// Place 5 pays 7 for every 5 staked. For example, 10 gives 14.
-				tempActualBetValue = (float)(tempActualBetValue/5f) * 7;
+				tempActualBetValue = tempActualBetValue/5f * 7;
 				chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 				GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 				chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;	
@@ -317,7 +317,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 				float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 				float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 				// Place 4 uses the same 9-for-5 rate as place 10. For example, 10 gives 18.
-				tempActualBetValue = (float)(tempActualBetValue/5f) * 9;
+				tempActualBetValue = tempActualBetValue/5f * 9;
 				chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 				GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 				chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;	
@@ -352,7 +352,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 					float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					// The payout is 16 times the stake. For example, 5 gives 80.
-					tempActualBetValue = (float)(tempActualBetValue*16);
+					tempActualBetValue = tempActualBetValue*16;
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 					GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -380,7 +380,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 					float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					// The payout is 16 times the stake, the same as the 1-2 bet.
-					tempActualBetValue = (float)(tempActualBetValue*16);
+					tempActualBetValue = tempActualBetValue*16;
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 					GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -407,7 +407,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 					float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					// The payout is 31 times the stake. For example, 2 gives 62.
-					tempActualBetValue = (float)(tempActualBetValue*31);
+					tempActualBetValue = tempActualBetValue*31;
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 					GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -433,7 +433,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 					float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					// The 1-1 bet pays the same 31 times as the 6-6 bet.
-					tempActualBetValue = (float)(tempActualBetValue*31);
+					tempActualBetValue = tempActualBetValue*31;
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 					GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -461,7 +461,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 					float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					// The payout is 8 times the stake. For example, 5 gives 40.
-					tempActualBetValue = (float)(tempActualBetValue*8);
+					tempActualBetValue = tempActualBetValue*8;
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 					GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -487,7 +487,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 					float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					// Hard 10 uses the same 8 times rate as hard 4.
-					tempActualBetValue = (float)(tempActualBetValue*8);
+					tempActualBetValue = tempActualBetValue*8;
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 					GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -514,7 +514,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 					float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					// The payout is 10 times the stake. For example, 5 gives 50.
-					tempActualBetValue = (float)(tempActualBetValue*10);
+					tempActualBetValue = tempActualBetValue*10;
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 					GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -540,7 +540,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 					float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 					// Hard 6 uses the same 10 times rate as hard 8.
-					tempActualBetValue = (float)(tempActualBetValue*10);
+					tempActualBetValue = tempActualBetValue*10;
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 					GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 					chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -566,7 +566,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 				float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 				float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 				// All three craps totals pay 8 times the stake. For example, 5 gives 40.
-				tempActualBetValue = (float)(tempActualBetValue*8);
+				tempActualBetValue = tempActualBetValue*8;
 				chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 				GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 				chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -591,7 +591,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 				float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 				float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 				// The payout is 5 times the stake. For example, 4 gives 20.
-				tempActualBetValue = (float)(tempActualBetValue*5);
+				tempActualBetValue = tempActualBetValue*5;
 				chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 				GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 				chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -704,7 +704,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 						 actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						 tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						// The rate is 1 for every 2 staked. For example, 10 gives 5.
-						tempActualBetValue = (float)(tempActualBetValue/2);
+						tempActualBetValue = tempActualBetValue/2;
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 						break;
 					case 5:
@@ -712,7 +712,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 						 actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						 tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						// The rate is 2 for every 3 staked. For example, 9 gives 6.
-						tempActualBetValue = (float)(tempActualBetValue/3f) * 2;
+						tempActualBetValue = tempActualBetValue/3f * 2;
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 						break;
 					case 6:
@@ -721,7 +721,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 						 actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						 tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						// The rate is 5 for every 6 staked. For example, 12 gives 10.
-						tempActualBetValue = (float)(tempActualBetValue/6f) * 5;
+						tempActualBetValue = tempActualBetValue/6f * 5;
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 						break;
 					}
@@ -816,7 +816,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 						float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						// The payout is 2 times the stake. For example, 10 gives 20.
-						tempActualBetValue = (float)(tempActualBetValue*2);
+						tempActualBetValue = tempActualBetValue*2;
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 						GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -832,7 +832,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 						float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						// The payout is 3 for every 2 staked. For example, 10 gives 15.
-						tempActualBetValue = (float)(tempActualBetValue/2f) * 3;
+						tempActualBetValue = tempActualBetValue/2f * 3;
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 						GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -848,7 +848,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 						float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						// The payout is 6 for every 5 staked. For example, 10 gives 12.
-						tempActualBetValue = (float)(tempActualBetValue/5) * 6;
+						tempActualBetValue = tempActualBetValue/5 * 6;
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 						GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -893,7 +893,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 						float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						// The payout is 2 times the stake. For example, 10 gives 20.
-						tempActualBetValue = (float)(tempActualBetValue*2);
+						tempActualBetValue = tempActualBetValue*2;
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 						GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -909,7 +909,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 						float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						// The payout is 3 for every 2 staked. For example, 10 gives 15.
-						tempActualBetValue = (float)(tempActualBetValue/2f) * 3;
+						tempActualBetValue = tempActualBetValue/2f * 3;
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 						GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -925,7 +925,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 						float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						// The payout is 6 for every 5 staked. For example, 10 gives 12.
-						tempActualBetValue = (float)(tempActualBetValue/5f) * 6;
+						tempActualBetValue = tempActualBetValue/5f * 6;
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 						GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -961,7 +961,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 						float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						// The rate is 1 for every 2 staked. For example, 10 gives 5.
-						tempActualBetValue = (float)(tempActualBetValue/2);
+						tempActualBetValue = tempActualBetValue/2;
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 						GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -976,7 +976,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 						float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						// The rate is 2 for every 3 staked. For example, 9 gives 6.
-						tempActualBetValue = (float)(tempActualBetValue/3f) * 2;
+						tempActualBetValue = tempActualBetValue/3f * 2;
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 						GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;
@@ -991,7 +991,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 						float actualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						float tempActualBetValue = chip.GetComponent<BBChipDataMultiplayer>().betValue;
 						// The rate is 5 for every 6 staked. For example, 12 gives 10.
-						tempActualBetValue = (float)(tempActualBetValue/6f) * 5;
+						tempActualBetValue = tempActualBetValue/6f * 5;
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = tempActualBetValue;
 						GetComponent<BBCommonResultFunctions>().setWonDataListValue(chip);
 						chip.GetComponent<BBChipDataMultiplayer>().betValue = actualBetValue;

@@ -193,7 +193,7 @@ public class BBCommonResultFunctions : MonoBehaviour
             go.GetComponent<BBChipDataMultiplayer>().betValue = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].chipValue;
             go.GetComponent<BBChipDataMultiplayer>().meshRend.material = go.GetComponent<BBChipDataMultiplayer>().doubleMat;
             go.GetComponent<BBChipDataMultiplayer>().resultCanvas.SetActive(true);
-            (go.transform.Find("valueCanvas/Canvas/ResultValue").gameObject.GetComponent<Text>()).text = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].chipValue.ToString();
+            go.transform.Find("valueCanvas/Canvas/ResultValue").gameObject.GetComponent<Text>().text = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].chipValue.ToString();
             NewBBCrapsControllerMultiplayer.MultiMoveChip item = new NewBBCrapsControllerMultiplayer.MultiMoveChip {
                 toMove = go.transform,
                 destination = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].theChipGO.transform

@@ -86,7 +86,7 @@ public class BBCrapsMainMenu : MonoBehaviour
 
 
         // Keeps the screen awake for the whole session.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         StartCoroutine(BBStaticVariable.GetCountryCodeViaIP());
 
 

@@ -179,7 +179,7 @@ public class BBSettingsController : MonoBehaviour
 			}
 
 			//money string :
-			GameObject.FindGameObjectWithTag ("GameController").GetComponent<Text> ().text = (string.Format ("{0:0,0}", PlayerPrefs.GetFloat ("absoluteMaxMoneyWon"))) + " $";
+			GameObject.FindGameObjectWithTag ("GameController").GetComponent<Text> ().text = string.Format ("{0:0,0}", PlayerPrefs.GetFloat ("absoluteMaxMoneyWon")) + " $";
 
 			break;
 		case "DropDownAvatar":
