@@ -15,29 +15,26 @@ public class BBCommonResultFunctions : MonoBehaviour
     {
         List<GameObject> list = new List<GameObject>();
         chipGoList = null;
-        bool flag = false;
         // Only active objects still tagged "betChip" are found; chips retagged as back, lost or
         // pay are left out.
-        GameObject[] objArray = GameObject.FindGameObjectsWithTag("betChip");
-        foreach (GameObject obj2 in objArray)
+        foreach (GameObject chip in GameObject.FindGameObjectsWithTag("betChip"))
         {
-            if (obj2.name.Contains(betPointID))
+            if (chip.name.Contains(betPointID))
             {
-                list.Add(obj2);
+                list.Add(chip);
             }
         }
         if (list.Count > 0)
         {
-            GameObject[] objArray2 = new GameObject[list.Count];
-            for (int i = 0; i < objArray2.Length; i++)
+            GameObject[] chips = new GameObject[list.Count];
+            for (int i = 0; i < chips.Length; i++)
             {
-                objArray2[i] = list[i];
+                chips[i] = list[i];
             }
-            flag = true;
-            chipGoList = objArray2;
-            return flag;
+            chipGoList = chips;
+            return true;
         }
-        return flag;
+        return false;
     }
 
     /// <summary>
@@ -210,27 +207,27 @@ public class BBCommonResultFunctions : MonoBehaviour
     /// </summary>
     public IEnumerator executeRemoveGiveBackChip()
     {
-        foreach (GameObject obj2 in GameObject.FindGameObjectsWithTag("backChip"))
+        foreach (GameObject chip in GameObject.FindGameObjectsWithTag("backChip"))
         {
-            UnityEngine.Object.Destroy(obj2);
+            UnityEngine.Object.Destroy(chip);
         }
         yield break;
     }
 
     public IEnumerator executeRemoveLostChips()
     {
-        foreach (GameObject obj2 in GameObject.FindGameObjectsWithTag("lostChip"))
+        foreach (GameObject chip in GameObject.FindGameObjectsWithTag("lostChip"))
         {
-            UnityEngine.Object.Destroy(obj2);
+            UnityEngine.Object.Destroy(chip);
         }
         yield break;
     }
 
     public IEnumerator executeRemoveWonChips()
     {
-        foreach (GameObject obj2 in GameObject.FindGameObjectsWithTag("payChip"))
+        foreach (GameObject chip in GameObject.FindGameObjectsWithTag("payChip"))
         {
-            UnityEngine.Object.Destroy(obj2);
+            UnityEngine.Object.Destroy(chip);
         }
         yield break;
     }

@@ -94,8 +94,8 @@ public class BBNewDiceSP : MonoBehaviour
 
     public void launchDice()
     {
-        Collider[] c1 = gameObject.GetComponentsInChildren<Collider>();
-        foreach (Collider c in c1)
+        Collider[] allColl = gameObject.GetComponentsInChildren<Collider>();
+        foreach (Collider c in allColl)
         {
             c.enabled = true;
         }

@@ -113,8 +113,6 @@ namespace Global
 
             AppsFlyer.trackRichEvent("info", param);
 
-            Dictionary<string, object> json = new Dictionary<string, object>();
-            json.Add("info", conversionData);
             GlobalObserver.Invoke(SlotEvents.INIT_SOCKET, "init_ref");
 
         }
@@ -162,8 +160,8 @@ namespace Global
                         // group.
                         if (isMulti)
                         {
-                            string id2 = additionalId.ContainsKey(subItem) ? additionalId[subItem] + "|" : string.Empty;
-                            inf += id2 + data[subItem] + "|";
+                            string label = additionalId.ContainsKey(subItem) ? additionalId[subItem] + "|" : string.Empty;
+                            inf += label + data[subItem] + "|";
                             break;
                         }
                     }
@@ -177,8 +175,8 @@ namespace Global
                     }
                     if (hasKey)
                     {
-                        string id2 = additionalId.ContainsKey(subItem) ? additionalId[subItem] + "|" : string.Empty;
-                        inf += id2 + data[subItem] + "|";
+                        string label = additionalId.ContainsKey(subItem) ? additionalId[subItem] + "|" : string.Empty;
+                        inf += label + data[subItem] + "|";
                         continue;
                     }
                     inf += "0|";
