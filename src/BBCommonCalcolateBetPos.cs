@@ -26,14 +26,12 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 		// The total is built from the two faces cast to int, for example (3,4) gives 7. The hard
 		// bets also get res itself, because they need the individual faces and not only the sum.
 		int intResult = (int)res.x + (int)res.y;
-		string checkingBet = string.Empty;
-		bool checkIfHaveBet = false;
 		GameObject[] resultList;
 		
-		checkingBet = "PLUS_P_ASS_";
+		string checkingBet = "PLUS_P_ASS_";
 		// resultList is filled through the out parameter on every call, so it always belongs to
 		// the prefix that was just checked. It is used only when a bet is found.
-		checkIfHaveBet = GetComponent<BBCommonResultFunctions>().haveBetOnBetPoint(checkingBet,out resultList);
+		bool checkIfHaveBet = GetComponent<BBCommonResultFunctions>().haveBetOnBetPoint(checkingBet,out resultList);
 		BBStaticVariable.BBLog("executeOneAndMultiBetRollResult ------>> PLUS_P_ASS_ checkIfHaveBet : "+ checkIfHaveBet + " waitingPointDone : "+waitingPointDone);
 		
 		
@@ -747,11 +745,11 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 			case 4:
 			case 10:
 				foreach(GameObject chip in	chipList){
-					// The result of this check is named win, but a match marks the chip lost.
-					// Chips with a different number are left as they are.
-					bool win = 
+					// A chip whose number is rolled loses. Chips with a different number are left
+					// as they are.
+					bool numberRolled = 
 						haveBetWonOnComeODDS(res,chip.name);
-					if(win){
+					if(numberRolled){
 						GetComponent<BBCommonResultFunctions>().setLostDataListValue(chip);
 					}
 				}				
@@ -759,9 +757,9 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 			case 5:
 			case 9:
 				foreach(GameObject chip in	chipList){
-					bool win = 
+					bool numberRolled = 
 					haveBetWonOnComeODDS(res,chip.name);
-					if(win){
+					if(numberRolled){
 						GetComponent<BBCommonResultFunctions>().setLostDataListValue(chip);
 					}
 				}				
@@ -769,9 +767,9 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 			case 6:
 			case 8:
 				foreach(GameObject chip in	chipList){
-					bool win = 
+					bool numberRolled = 
 						haveBetWonOnComeODDS(res,chip.name);
-					if(win){
+					if(numberRolled){
 						GetComponent<BBCommonResultFunctions>().setLostDataListValue(chip);
 					}
 				}				
@@ -1037,8 +1035,7 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 		
 		string[] splitedData = chipName.Split('#');
 		string[] nameSplitted = splitedData[0].Split('_');
-		int buttonText = int.Parse(nameSplitted[2]);
-		return buttonText;
+		return int.Parse(nameSplitted[2]);
 	}
 	/// <summary>
 	/// Parses the chip name the same way as getMarkedChipNumber, so it throws on the same malformed
@@ -1046,20 +1043,12 @@ public class BBCommonCalcolateBetPos : MonoBehaviour {
 	/// </summary>
 	bool haveBetWonOnComeODDS(int point,string chipName){
 		
-		bool returnType	 = false;
-		
 		string[] splitedData = chipName.Split('#');
 		string[] nameSplitted = splitedData[0].Split('_');
-		int buttonText = int.Parse(nameSplitted[2]);
+		int chipNumber = int.Parse(nameSplitted[2]);
 		
-		if(buttonText == point){
-			//If point match on the the come odd
-			returnType = true;
-		}else{
-			returnType = false;
-		}
-		
-		return returnType;
+		//If point match on the the come odd
+		return chipNumber == point;
 	}
 	
 }

@@ -68,10 +68,8 @@ public class BBPostScore : MonoBehaviour
 
 			if (!string.IsNullOrEmpty(tmpData) && tmpData.Length != 3)
 			{
-				string input = null;
-				input = tmpData;
 				char[] delimiters = new char[] { ':' };
-				string[] tmpResult = input.Split(delimiters);
+				string[] tmpResult = tmpData.Split(delimiters);
 
 				 bestScore = tmpResult[0];
                  bestNick = tmpResult[1];

@@ -94,9 +94,7 @@ public class BBRollResultControllerComePoint : MonoBehaviour
     /// </summary>
     IEnumerator executeDONTComeLineCompleteResult(int res)
     {
-        string checkingBet = string.Empty;
-
-        checkingBet = "_DONTCOME_";
+        string checkingBet = "_DONTCOME_";
         bool checkIfHaveBetOnDONTComeLine = false;
         GameObject[] resultListOnDONTComeLine = null;
         checkIfHaveBetOnDONTComeLine = GetComponent<BBCommonResultFunctions>().haveBetOnBetPoint(checkingBet, out resultListOnDONTComeLine);
@@ -183,9 +181,7 @@ public class BBRollResultControllerComePoint : MonoBehaviour
     /// </summary>
     IEnumerator executeComeLineCompleteResult(int res)
     {
-        string checkingBet = string.Empty;
-
-        checkingBet = "_COME_";
+        string checkingBet = "_COME_";
         bool checkIfHaveBetOnComeLine = false;
         GameObject[] resultListOnComeLine = null;
         checkIfHaveBetOnComeLine = GetComponent<BBCommonResultFunctions>().haveBetOnBetPoint(checkingBet, out resultListOnComeLine);
@@ -317,8 +313,7 @@ public class BBRollResultControllerComePoint : MonoBehaviour
 
     IEnumerator executeDONTPassLineCompleteResult(int res)
     {
-        string checkingBet = string.Empty;
-        checkingBet = "DONTPASS_";
+        string checkingBet = "DONTPASS_";
         GameObject[] resultList = null;
         bool checkIfHaveBet = GetComponent<BBCommonResultFunctions>().haveBetOnBetPoint(checkingBet, out resultList);
         if (checkIfHaveBet)
@@ -357,8 +352,7 @@ public class BBRollResultControllerComePoint : MonoBehaviour
 
     IEnumerator executePassLineCompleteResult(int res)
     {
-        string checkingBet = string.Empty;
-        checkingBet = "_PASS_";
+        string checkingBet = "_PASS_";
         GameObject[] resultList = null;
         bool checkIfHaveBet = GetComponent<BBCommonResultFunctions>().haveBetOnBetPoint(checkingBet, out resultList);
         if (checkIfHaveBet)
@@ -400,14 +394,12 @@ public class BBRollResultControllerComePoint : MonoBehaviour
     /// </summary>
     IEnumerator moveToComeBoxIfNeedIt(int point, GameObject[] comeList)
     {
-        int resPoints = point;
-
         List<GameObject> cleanList = new List<GameObject>();
         for (int i = 0; i < comeList.Length; i++)
         {
             // Name a chip in this box gets after moveChipsToComeBox, for example
             // "#8#INBOX_#COME##3" for point 8 and player position 3.
-            string prefix = "#" + resPoints.ToString() + "" + "#INBOX_#COME##" + comeList[i].GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition.ToString();
+            string prefix = "#" + point.ToString() + "#INBOX_#COME##" + comeList[i].GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition.ToString();
             GameObject res = GameObject.Find(prefix);
             if (res)
             {
@@ -427,18 +419,16 @@ public class BBRollResultControllerComePoint : MonoBehaviour
                 newData[i] = cleanList[i];
             }
 
-            yield return StartCoroutine(moveChipsToComeBox(resPoints, newData));
+            yield return StartCoroutine(moveChipsToComeBox(point, newData));
         }
     }
 
     IEnumerator moveToDONTComeBoxIfNeedIt(int point, GameObject[] comeList)
     {
-        int resPoints = point;
-
         List<GameObject> cleanList = new List<GameObject>();
         for (int i = 0; i < comeList.Length; i++)
         {
-            string prefix = "#" + resPoints.ToString() + "" + "#INBOX_#DONTCOME##" + comeList[i].GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition.ToString();
+            string prefix = "#" + point.ToString() + "#INBOX_#DONTCOME##" + comeList[i].GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition.ToString();
 
             GameObject res = GameObject.Find(prefix);
             bool checkTagError = false;
@@ -449,7 +439,7 @@ public class BBRollResultControllerComePoint : MonoBehaviour
                 checkTagError = res.tag == "betChip";
             }
 
-            if (res && (checkTagError != false))
+            if (res && checkTagError)
             {
                 continue;
             }
@@ -467,7 +457,7 @@ public class BBRollResultControllerComePoint : MonoBehaviour
                 newData[i] = cleanList[i];
             }
 
-            yield return StartCoroutine(moveChipsToDONTComeBox(resPoints, newData));
+            yield return StartCoroutine(moveChipsToDONTComeBox(point, newData));
         }
     }
 
@@ -533,9 +523,8 @@ public class BBRollResultControllerComePoint : MonoBehaviour
         // splitVal[1] is the text after the first '#' in the pre-rename name. A name with no '#'
         // throws IndexOutOfRange.
         string[] splitVal = chipId.Split('#');
-        GameObject obj = null;
         string posName = "CASINO_DONTCOME_POS_" + point.ToString() + "#" + splitVal[1];
-        obj = GameObject.Find(posName);
+        GameObject obj = GameObject.Find(posName);
 
         if (obj)
         {
@@ -552,9 +541,8 @@ public class BBRollResultControllerComePoint : MonoBehaviour
     {
         // CASINO_COME_POS_7#3
         string[] splitVal = chipId.Split('#');
-        GameObject obj = null;
         string posName = "CASINO_COME_POS_" + point.ToString() + "#" + splitVal[1];
-        obj = GameObject.Find(posName);
+        GameObject obj = GameObject.Find(posName);
      
         if (obj)
         {

@@ -27,10 +27,8 @@ public class DataService  {
 			File.WriteAllBytes(dbPath, w.bytes);
 			Debug.Log("Database written");
 		}
-			
-		var dbUri = dbPath;
 
-		_connection = new SQLiteConnection(dbUri, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create);
+		_connection = new SQLiteConnection(dbPath, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create);
 
 		// Only a freshly copied file is reset, so the bundled rows are replaced by an empty table;
 		// a store from an earlier start keeps its data.
@@ -40,7 +38,7 @@ public class DataService  {
 			_connection.CreateTable<DBItem>();
 		}
 
-		Debug.Log("Final PATH: " + dbUri);     
+		Debug.Log("Final PATH: " + dbPath);     
 
 	}
 

@@ -158,8 +158,7 @@ public class NewBBCrapsControllerMultiplayer : MonoBehaviour
 	    }else{
 	    	fakeNumberContainer.SetActive(false);
 	    }
-		GameObject[] game_objects;
-		game_objects = GameObject.FindGameObjectsWithTag("betObject");
+		GameObject[] game_objects = GameObject.FindGameObjectsWithTag("betObject");
 		
 		// All bet spots start hidden and not clickable; setGamePhaseBettingPos then opens the ones
 		// for the current phase.
@@ -719,14 +718,9 @@ public class NewBBCrapsControllerMultiplayer : MonoBehaviour
 		}
         if(gotDiceResultCounter == 2)
         {
-			Vector2 tempLastDiceResult;
-			tempLastDiceResult.x = lastDiceResult.x;
-			tempLastDiceResult.y = lastDiceResult.y;
-			lastDiceResult = tempLastDiceResult;
-
 			if (crapsGamePhase == CrapsGamePhase.ComePoint)
 			{
-				int total = (int)tempLastDiceResult.x + (int)tempLastDiceResult.y;
+				int total = (int)lastDiceResult.x + (int)lastDiceResult.y;
 
 				if (total == 7)
 				{
@@ -751,8 +745,7 @@ public class NewBBCrapsControllerMultiplayer : MonoBehaviour
 
 		// Results are handled only when this seat is the roller. getRollerPosition always returns
 		// 1, so results pass through only when myPositionOnTable is 1.
-		bool cond = rollerPos == myPositionOnTable;
-			if (cond)
+		if (rollerPos == myPositionOnTable)
 		{			
 			RPCGotDiceResult(res,diceId);
 			
@@ -876,16 +869,14 @@ public class NewBBCrapsControllerMultiplayer : MonoBehaviour
 		dices[1].GetComponent<Rigidbody>().useGravity = false;
 		dices[1].GetComponent<Rigidbody>().isKinematic = true;
 		
-		MultiMoveChip multiList;
-		multiList = new MultiMoveChip();
+		MultiMoveChip multiList = new MultiMoveChip();
 		
 		multiList.toMove = dices[0].transform;
 		multiList.destination = GameObject.Find("_indicator_DICE_AFTER_ROLL_1").transform;
 		
 		multiMoveChipList.Add(multiList);
 		
-		MultiMoveChip multiList2;
-		multiList2 = new MultiMoveChip();
+		MultiMoveChip multiList2 = new MultiMoveChip();
 		
 		multiList2.toMove = dices[1].transform;
 		multiList2.destination = GameObject.Find("_indicator_DICE_AFTER_ROLL_2").transform;
@@ -1072,7 +1063,6 @@ public class NewBBCrapsControllerMultiplayer : MonoBehaviour
     /// </summary>
     bool checkPLUSbet(GameObject betPoint)
     {
-		bool res = false;
 		string[] tmp = betPoint.name.Split('_');
 		int val = int.Parse(tmp[2]);
 
@@ -1088,18 +1078,7 @@ public class NewBBCrapsControllerMultiplayer : MonoBehaviour
 		{
 			tmpS = "#" + val + "#INBOX_#DONTCOME##" + myPositionOnTable.ToString();
 		}
-		GameObject tmpBet = GameObject.Find(tmpS);
-
-		if(tmpBet != null)
-        {
-			res = true;
-		}
-        else
-        {
-			res = false;
-		}
-
-		return res;
+		return GameObject.Find(tmpS) != null;
     }
 
 
@@ -1168,9 +1147,7 @@ public class NewBBCrapsControllerMultiplayer : MonoBehaviour
 		
 		if (isSinglePlayerGame)
 		{
-			GameObject[] game_objects;
-			
-			game_objects = GameObject.FindGameObjectsWithTag("betChip");
+			GameObject[] game_objects = GameObject.FindGameObjectsWithTag("betChip");
 			
 			float totalBetValue = 0;
 			

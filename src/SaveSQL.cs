@@ -52,7 +52,7 @@ public class SaveSQL : ISave
 
     public bool HasKey(string key)
     {
-         return !(ds.GetItemByKey(key) == null);
+         return ds.GetItemByKey(key) != null;
     }
 
     public string GetS(string key)
