@@ -61,9 +61,9 @@ public class BBCommonResultFunctions : MonoBehaviour
     {
         NewBBCrapsControllerMultiplayer.MultiMoveChip chip;
         chip.toMove = chipGo.transform;
-        chip.destination = this.getPlayerPayPosition(this.getGiveBackPlayerPosition(chipGo.name));
-        base.GetComponent<NewBBCrapsControllerMultiplayer>().giveBackChipToPlayer.Add(chip);
-        base.GetComponent<NewBBCrapsControllerMultiplayer>().tempGiveBackMoney += chipGo.GetComponent<BBChipDataMultiplayer>().betValue;
+        chip.destination = getPlayerPayPosition(getGiveBackPlayerPosition(chipGo.name));
+        GetComponent<NewBBCrapsControllerMultiplayer>().giveBackChipToPlayer.Add(chip);
+        GetComponent<NewBBCrapsControllerMultiplayer>().tempGiveBackMoney += chipGo.GetComponent<BBChipDataMultiplayer>().betValue;
         // Retagging keeps the chip out of later "betChip" searches and marks it for
         // executeRemoveGiveBackChip.
         chipGo.tag = "backChip";
@@ -78,11 +78,11 @@ public class BBCommonResultFunctions : MonoBehaviour
         NewBBCrapsControllerMultiplayer.LastRollDataResult result;
         result.chipValue = chipGo.GetComponent<BBChipDataMultiplayer>().betValue;
         result.theChipGO = chipGo;
-        result.ownerPositionOnTable = this.getPositionOnTableValue(chipGo.name);
+        result.ownerPositionOnTable = getPositionOnTableValue(chipGo.name);
         // Compared against the local seat so the controller can tell the local player's wins from
         // other players' wins.
-        result.isLocalPlayerChip = result.ownerPositionOnTable == base.GetComponent<NewBBCrapsControllerMultiplayer>().myPositionOnTable;
-        base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData.Add(result);
+        result.isLocalPlayerChip = result.ownerPositionOnTable == GetComponent<NewBBCrapsControllerMultiplayer>().myPositionOnTable;
+        GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData.Add(result);
         BBStaticVariable.BBLog("#####----------> : " + chipGo.name + " #########---------->>> isLocalPlayerChip : " + result.isLocalPlayerChip + " ");
     }
 
@@ -91,9 +91,9 @@ public class BBCommonResultFunctions : MonoBehaviour
         NewBBCrapsControllerMultiplayer.LastRollDataResult result;
         result.chipValue = chipGo.GetComponent<BBChipDataMultiplayer>().betValue;
         result.theChipGO = chipGo;
-        result.ownerPositionOnTable = this.getPositionOnTableValue(chipGo.name);
-        result.isLocalPlayerChip = result.ownerPositionOnTable == base.GetComponent<NewBBCrapsControllerMultiplayer>().myPositionOnTable;
-        base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollLostData.Add(result);
+        result.ownerPositionOnTable = getPositionOnTableValue(chipGo.name);
+        result.isLocalPlayerChip = result.ownerPositionOnTable == GetComponent<NewBBCrapsControllerMultiplayer>().myPositionOnTable;
+        GetComponent<NewBBCrapsControllerMultiplayer>().lastRollLostData.Add(result);
         // The "lostChip" tag is what executeRemoveLostChips later destroys.
         chipGo.tag = "lostChip";
     }
@@ -107,45 +107,45 @@ public class BBCommonResultFunctions : MonoBehaviour
         switch (pointsResult)
         {
             case 4:
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 1;
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
+                GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 1;
+                GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
+                GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
                 break;
 
             case 5:
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 2;
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
+                GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 2;
+                GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
+                GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
                 break;
 
             case 6:
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 3;
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
+                GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 3;
+                GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
+                GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
                 break;
 
             case 7:
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 1;
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
+                GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 1;
+                GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
+                GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
                 break;
 
             case 8:
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 4;
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
+                GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 4;
+                GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
+                GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
                 break;
 
             case 9:
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 5;
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
+                GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 5;
+                GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
+                GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
                 break;
 
             case 10:
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 6;
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
-                base.GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
+                GetComponent<NewBBCrapsControllerMultiplayer>().currentIndicatorPosID = 6;
+                GetComponent<NewBBCrapsControllerMultiplayer>().indicatorAtTheEndIsOFF = indicatorAtTheEndIsOFF;
+                GetComponent<NewBBCrapsControllerMultiplayer>().moveIndicator = true;
                 break;
         }
     }
@@ -156,15 +156,15 @@ public class BBCommonResultFunctions : MonoBehaviour
     /// </summary>
     public IEnumerator executeLostMoveingChips()
     {
-        base.GetComponent<AudioSource>().PlayOneShot(base.GetComponent<NewBBCrapsControllerMultiplayer>().clipChipHandle);
-        for (int i = 0; i < base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollLostData.Count; i++)
+        GetComponent<AudioSource>().PlayOneShot(GetComponent<NewBBCrapsControllerMultiplayer>().clipChipHandle);
+        for (int i = 0; i < GetComponent<NewBBCrapsControllerMultiplayer>().lastRollLostData.Count; i++)
         {
-            base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollLostData[i].theChipGO.tag = "lostChip";
+            GetComponent<NewBBCrapsControllerMultiplayer>().lastRollLostData[i].theChipGO.tag = "lostChip";
             NewBBCrapsControllerMultiplayer.MultiMoveChip item = new NewBBCrapsControllerMultiplayer.MultiMoveChip {
-                toMove = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollLostData[i].theChipGO.transform,
-                destination = base.GetComponent<NewBBCrapsControllerMultiplayer>().CASINOPOS_CHIPS_CONTAINER
+                toMove = GetComponent<NewBBCrapsControllerMultiplayer>().lastRollLostData[i].theChipGO.transform,
+                destination = GetComponent<NewBBCrapsControllerMultiplayer>().CASINOPOS_CHIPS_CONTAINER
             };
-            base.GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList.Add(item);
+            GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList.Add(item);
         }
         yield break;
     }
@@ -175,29 +175,29 @@ public class BBCommonResultFunctions : MonoBehaviour
     /// </summary>
     public IEnumerator executePayMoveingChips()
     {
-        base.GetComponent<AudioSource>().PlayOneShot(base.GetComponent<NewBBCrapsControllerMultiplayer>().clipChipHandle);
-        for (int i = 0; i < base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData.Count; i++)
+        GetComponent<AudioSource>().PlayOneShot(GetComponent<NewBBCrapsControllerMultiplayer>().clipChipHandle);
+        for (int i = 0; i < GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData.Count; i++)
         {
-            GameObject go = UnityEngine.Object.Instantiate(Resources.Load("BetPositionChipMultiplayer"), base.GetComponent<NewBBCrapsControllerMultiplayer>().CASINOPOS_CHIPS_CONTAINER.transform.position, Quaternion.identity) as GameObject;
+            GameObject go = UnityEngine.Object.Instantiate(Resources.Load("BetPositionChipMultiplayer"), GetComponent<NewBBCrapsControllerMultiplayer>().CASINOPOS_CHIPS_CONTAINER.transform.position, Quaternion.identity) as GameObject;
             // The "_PAY" suffix changes the last character, so getPositionOnTableValue cannot read
             // this name.
-            go.name = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].theChipGO.name + "_PAY";
+            go.name = GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].theChipGO.name + "_PAY";
             go.tag = "payChip";
-            go.GetComponent<BBChipDataMultiplayer>().s_posID = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].theChipGO.GetComponent<BBChipDataMultiplayer>().s_posID;
+            go.GetComponent<BBChipDataMultiplayer>().s_posID = GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].theChipGO.GetComponent<BBChipDataMultiplayer>().s_posID;
             // The seat is copied here because executeMoveWonChipsToPlayerPosition routes pay chips
             // by relatedPlayerPositition, not by name.
-            go.GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].theChipGO.GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition;
-            go.GetComponent<BBChipDataMultiplayer>().betValue = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].chipValue;
+            go.GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition = GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].theChipGO.GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition;
+            go.GetComponent<BBChipDataMultiplayer>().betValue = GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].chipValue;
             go.GetComponent<BBChipDataMultiplayer>().meshRend.material = go.GetComponent<BBChipDataMultiplayer>().doubleMat;
             go.GetComponent<BBChipDataMultiplayer>().resultCanvas.SetActive(true);
-            go.transform.Find("valueCanvas/Canvas/ResultValue").gameObject.GetComponent<Text>().text = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].chipValue.ToString();
+            go.transform.Find("valueCanvas/Canvas/ResultValue").gameObject.GetComponent<Text>().text = GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].chipValue.ToString();
             NewBBCrapsControllerMultiplayer.MultiMoveChip item = new NewBBCrapsControllerMultiplayer.MultiMoveChip {
                 toMove = go.transform,
-                destination = base.GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].theChipGO.transform
+                destination = GetComponent<NewBBCrapsControllerMultiplayer>().lastRollWonData[i].theChipGO.transform
             };
-            base.GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList.Add(item);
+            GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList.Add(item);
         }
-        Debug.Log("---------------GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList----------------->> : " + base.GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList.Count);
+        Debug.Log("---------------GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList----------------->> : " + GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList.Count);
         yield break;
     }
 
@@ -238,18 +238,18 @@ public class BBCommonResultFunctions : MonoBehaviour
     /// </summary>
     public IEnumerator executeMoveWonChipsToPlayerPosition()
     {
-        base.GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList.Clear();
+        GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList.Clear();
         GameObject[] chipList = GameObject.FindGameObjectsWithTag("payChip");
         for (int i = 0; i < chipList.Length; i++)
         {
             NewBBCrapsControllerMultiplayer.MultiMoveChip item;
             item.toMove = chipList[i].transform;
-            item.destination = this.getPlayerPayPosition(chipList[i].GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition);
-            base.GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList.Add(item);
-            BBStaticVariable.BBLog("-----------------############# executeMoveWonChipsToPlayerPosition -------> : " + item.toMove + " pos : " + this.getPlayerPayPosition(chipList[i].GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition) + " posID : " + chipList[i].GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition);
+            item.destination = getPlayerPayPosition(chipList[i].GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition);
+            GetComponent<NewBBCrapsControllerMultiplayer>().multiMoveChipList.Add(item);
+            BBStaticVariable.BBLog("-----------------############# executeMoveWonChipsToPlayerPosition -------> : " + item.toMove + " pos : " + getPlayerPayPosition(chipList[i].GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition) + " posID : " + chipList[i].GetComponent<BBChipDataMultiplayer>().relatedPlayerPositition);
         }
-        base.GetComponent<NewBBCrapsControllerMultiplayer>().moveMultiChips = true;
-        yield return new WaitUntil(() => !base.GetComponent<NewBBCrapsControllerMultiplayer>().moveMultiChips);
+        GetComponent<NewBBCrapsControllerMultiplayer>().moveMultiChips = true;
+        yield return new WaitUntil(() => !GetComponent<NewBBCrapsControllerMultiplayer>().moveMultiChips);
     }
 
     /// <summary>
@@ -261,20 +261,20 @@ public class BBCommonResultFunctions : MonoBehaviour
         switch (code)
         {
             case 1:
-                return base.GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[1];
+                return GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[1];
 
             case 2:
-                return base.GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[2];
+                return GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[2];
 
             case 3:
-                return base.GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[3];
+                return GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[3];
 
             case 4:
-                return base.GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[4];
+                return GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[4];
 
             case 5:
-                return base.GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[5];
+                return GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[5];
         }
-        return base.GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[1];
+        return GetComponent<NewBBCrapsControllerMultiplayer>().playerPayPositions[1];
     }
 }

@@ -26,12 +26,12 @@ public class BBDiceFaceTrigger : MonoBehaviour
             }
             else
             {
-                headFace = int.Parse(base.gameObject.name);
+                headFace = int.Parse(gameObject.name);
             }
             // Only single-player dice report a face.
-            if (this.isSinglePlayerDice)
+            if (isSinglePlayerDice)
             {
-                this._BBNewDiceSP.diceFaceReceiver(this._BBNewDiceSP.diceId, headFace);
+                _BBNewDiceSP.diceFaceReceiver(_BBNewDiceSP.diceId, headFace);
             }
         }
     }

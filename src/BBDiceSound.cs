@@ -7,9 +7,9 @@ public class BBDiceSound : MonoBehaviour
     /// </summary>
     private void OnCollisionEnter(Collision collision)
     {
-        if (!base.GetComponent<AudioSource>().isPlaying)
+        if (!GetComponent<AudioSource>().isPlaying)
         {
-            base.GetComponent<AudioSource>().Play();
+            GetComponent<AudioSource>().Play();
         }
     }
 }
