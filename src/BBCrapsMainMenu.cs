@@ -61,9 +61,9 @@ public class BBCrapsMainMenu : MonoBehaviour
 
         switch (_go.name)
         {
-            case ("DropdownBuyMoney"):
+            case "DropdownBuyMoney":
                 break;
-            case ("DropDownAvatar"):
+            case "DropDownAvatar":
                 // The avatar is stored as the dropdown index, not a name.
                 PlayerPrefs.SetInt("MyAvatarCode", value);
                 break;

@@ -189,7 +189,7 @@ public class BBSettingsController : MonoBehaviour
 			break;
 		}
 
-		Debug.Log ("[BBMainMenuController][onDropDownChange] : " + _go.name + " - " + _go.GetComponent<Dropdown>().value +"" +" - avatarCode : "+PlayerPrefs.GetInt("MyAvatarCode"));
+		Debug.Log ("[BBMainMenuController][onDropDownChange] : " + _go.name + " - " + _go.GetComponent<Dropdown>().value +" - avatarCode : "+PlayerPrefs.GetInt("MyAvatarCode"));
 	}
 	public void onChangeToggleYearsOld(GameObject _go){
 		if (_go.GetComponent<Toggle> ().isOn == true) {
