@@ -26,12 +26,7 @@ public class BBCommonResultFunctions : MonoBehaviour
         }
         if (list.Count > 0)
         {
-            GameObject[] chips = new GameObject[list.Count];
-            for (int i = 0; i < chips.Length; i++)
-            {
-                chips[i] = list[i];
-            }
-            chipGoList = chips;
+            chipGoList = list.ToArray();
             return true;
         }
         return false;

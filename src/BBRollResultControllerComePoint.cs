@@ -413,13 +413,7 @@ public class BBRollResultControllerComePoint : MonoBehaviour
 
         if (cleanList.Count > 0)
         {
-            GameObject[] newData = new GameObject[cleanList.Count];
-            for (int i = 0; i < newData.Length; i++)
-            {
-                newData[i] = cleanList[i];
-            }
-
-            yield return StartCoroutine(moveChipsToComeBox(point, newData));
+            yield return StartCoroutine(moveChipsToComeBox(point, cleanList.ToArray()));
         }
     }
 
@@ -451,13 +445,7 @@ public class BBRollResultControllerComePoint : MonoBehaviour
 
         if (cleanList.Count > 0)
         {
-            GameObject[] newData = new GameObject[cleanList.Count];
-            for (int i = 0; i < newData.Length; i++)
-            {
-                newData[i] = cleanList[i];
-            }
-
-            yield return StartCoroutine(moveChipsToDONTComeBox(point, newData));
+            yield return StartCoroutine(moveChipsToDONTComeBox(point, cleanList.ToArray()));
         }
     }
 
